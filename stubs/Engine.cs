@@ -196,9 +196,8 @@ namespace UnityEngine
 
         static void Physics(float dt)
         {
-            List<Collider2D> colliders = objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
-            foreach (Rigidbody2D body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            List<Collider2D> colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 Collider2D me = colliders.FirstOrDefault(c => c.gameObject == body.gameObject);
                 float half = me == null ? 0 : me.size.y / 2;
