@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 /// <summary>
 /// Shakes the object this is attached to around the position it had when Shake started, for
-/// shakeDuration seconds of scaled time.
+/// shakeDuration seconds of scaled time, then puts it back there.
 /// </summary>
 public class CameraShaker : MonoBehaviour
 {
@@ -33,6 +33,7 @@ public class CameraShaker : MonoBehaviour
             counter += Time.deltaTime;
             yield return null;             //继续运行
         }
+        this.transform.position = originalPos;
 
         if (counter > shakeDuration)       //时间到了，将参数清0
         {
