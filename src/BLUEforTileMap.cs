@@ -4,16 +4,16 @@ using UnityEngine.Tilemaps;
 public class BLUEforTileMap : MonoBehaviour
 {
 
-    private TilemapRenderer _t;
-    private TilemapCollider2D _coll;
-    private Tilemap sprite;
+    private TilemapRenderer tilemapRenderer;
+    private TilemapCollider2D coll;
+    private Tilemap tilemap;
 
 
     private void Start()
     {
-        sprite = GetComponent<Tilemap>();
-        _t = GetComponent<TilemapRenderer>();
-        _coll = GetComponent<TilemapCollider2D>();
+        tilemap = GetComponent<Tilemap>();
+        tilemapRenderer = GetComponent<TilemapRenderer>();
+        coll = GetComponent<TilemapCollider2D>();
     }
 
     private void Update()
@@ -36,15 +36,15 @@ public class BLUEforTileMap : MonoBehaviour
     {
         if (UIManager.isRed)
         {
-            _coll.enabled = false;
-            Color c = new Color(_t.material.color.r, _t.material.color.g, _t.material.color.b, 0.4f);
-            sprite.color = c;
+            coll.enabled = false;
+            Color c = new Color(tilemapRenderer.material.color.r, tilemapRenderer.material.color.g, tilemapRenderer.material.color.b, 0.4f);
+            tilemap.color = c;
         }
         else
         {
-            _coll.enabled = true;
-            Color c = new Color(_t.material.color.r, _t.material.color.g, _t.material.color.b, 1f);
-            sprite.color = c;
+            coll.enabled = true;
+            Color c = new Color(tilemapRenderer.material.color.r, tilemapRenderer.material.color.g, tilemapRenderer.material.color.b, 1f);
+            tilemap.color = c;
         }
 
     }
