@@ -58,12 +58,12 @@ public class FXChange : MonoBehaviour
 
     }
 
-    void SetFX(GameObject fx, Vector3 vector3)
+    void SetFX(GameObject fx, Vector3 offset)
     {
 
         fx.SetActive(true);
         // The effect is placed on the inner character plus the given offset.
-        fx.transform.position = charaIn.transform.position + vector3;
+        fx.transform.position = charaIn.transform.position + offset;
 
     }
 
