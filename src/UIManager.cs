@@ -49,8 +49,6 @@ public class UIManager : MonoBehaviour
             red = GameObject.Find("Player/Inner_Female").GetComponent<PlayerMovement>();
 
         }
-
-        PauseMenu.GetComponent<Image>();
     }
     private void Update()
     {
